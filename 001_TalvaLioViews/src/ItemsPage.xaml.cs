@@ -8,7 +8,7 @@ using TalvaLio.ViewModels;
 using TalvaLio.Views;
 
 using Xamarin.Forms;
-using WSOFTScript;
+using ZalreRio;
 
 namespace TalvaLio.Views
 {

@@ -1,0 +1,6 @@
+namespace TalvaLio.Models
+{
+    public class Item
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvaLio.Droid
+{
+    enum apifunctypes
+    {
+        bettery,
+        Brightness
+    }
+}
