@@ -2,7 +2,6 @@
 // no renderer here, so pages live as plain Forms objects and main-thread calls run at once.
 using System;
 using System.IO;
-using System.IO.IsolatedStorage;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
