@@ -33,10 +33,11 @@ namespace TalvaLio.Launcher
         /// <summary>Types the script into the upper editor, taps 実行 and returns what the lower editor gained.</summary>
         public static string Run(string script)
         {
-            var output = ShellPage.FindByName<Editor>("textBox2");
+            var shell = ShellPage;
+            var output = shell.FindByName<Editor>("textBox2");
             string before = output.Text;
-            ShellPage.FindByName<Editor>("textBox1").Text = script;
-            ((Button)((StackLayout)((RefreshView)ShellPage.Content).Content).Children[1]).SendClicked();
+            shell.FindByName<Editor>("textBox1").Text = script;
+            ((Button)((StackLayout)((RefreshView)shell.Content).Content).Children[1]).SendClicked();
             return output.Text.Substring(before.Length);
         }
 
