@@ -19,7 +19,7 @@ namespace TalvaLio.Droid
         public apifunc(apifunctypes type)
         {
             Type = type;
-            Run += Batteryfunc_Run;
+            Run += apifunc_Run;
         }
         public int GetBatteryLevel()
         {
@@ -32,7 +32,7 @@ namespace TalvaLio.Droid
             return battery.GetIntExtra(Android.OS.BatteryManager.ExtraLevel, -1);
         }
 
-        private void Batteryfunc_Run(object sender, FunctionBaseEventArgs e)
+        private void apifunc_Run(object sender, FunctionBaseEventArgs e)
         {
             switch (Type)
             {
