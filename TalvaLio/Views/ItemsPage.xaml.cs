@@ -121,8 +121,7 @@ namespace TalvaLio.Views
                 bcode.Add(s);
                 // Restart replay from the first stored input after every run.
                 point = 0;
-                Variable v;
-                v = Runner.Run(s, "", false, null);
+                Variable v = Runner.Run(s, "", false, null);
                 // A null or empty result prints nothing.
                 if (v != Variable.EmptyInstance && v != null)
                 {
